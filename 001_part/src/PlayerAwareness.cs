@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+/// <summary>
+/// Tracks the vector to the player every frame; awareness is true at or within
+/// playerAwarenessDistance.
+/// </summary>
+public class PlayerAwareness : MonoBehaviour
+{
+
+    public float playerAwarenessDistance;
+    Transform player;
+
+    public bool AwareOfPlayer { get; private set; }
+
+    public Vector2 DirectionToPlayer { get; private set; }
+
+    private void Awake()
+    {
+        player = FindAnyObjectByType<playerController>().transform;
+    }
+
+    private void Update()
+    {
+
+        Vector2 enemyToPlayerVector = player.position - transform.position;
+        // Set even when unaware; it is zero when both positions coincide.
+        DirectionToPlayer = enemyToPlayerVector.normalized;
+
+        if (enemyToPlayerVector.magnitude <= playerAwarenessDistance)
+        {
+            AwareOfPlayer = true;
+            
+        }
+        else
+        {
+            AwareOfPlayer = false;
+            
+        }
+
+    }
+
+    
+}
