@@ -4,9 +4,8 @@ using UnityEngine;
 /// Steers an enemy each physics step: random heading changes, overridden by the player direction
 /// when aware, then bent back inside the screen.
 /// </summary>
-public class EnemyMovement : MonoBehaviour
+public partial class EnemyMovement : MonoBehaviour
 {
-    public float speed;
     public float rotaionSpeed;
     Rigidbody2D _rigibody;
     PlayerAwareness _playerAwareness;

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Holds score and game-over UI; every 20 points, spawns speed up.
 /// </summary>
-public class GameManager : MonoBehaviour
+public partial class GameManager : MonoBehaviour
 {
     public Text scoreText;
     public Text gameOverText;
@@ -44,11 +44,6 @@ public class GameManager : MonoBehaviour
         gameOverText.enabled = true;
         myButton.gameObject.SetActive(true);
         gameOver = true;
-    }
-
-    public void RestartLevel()
-    {
-        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
 }

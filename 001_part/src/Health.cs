@@ -3,13 +3,12 @@ using UnityEngine;
 /// <summary>
 /// Health pickup that expires after lifetime seconds and adds healthValue to the player on contact.
 /// </summary>
-public class Health : MonoBehaviour
+public partial class Health : MonoBehaviour
 {
     /// <summary>
     /// The player caps health at 100 on its next physics step, so overheal is lost.
     /// </summary>
     public int healthValue = 15; // Health restored when picked up
-    public float lifetime = 10f; // How long the health item stays on screen
 
     private playerController Player;
 

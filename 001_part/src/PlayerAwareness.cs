@@ -1,19 +1,15 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Tracks the vector to the player every frame; awareness is true at or within
 /// playerAwarenessDistance.
 /// </summary>
-public class PlayerAwareness : MonoBehaviour
+public partial class PlayerAwareness : MonoBehaviour
 {
 
-    public float playerAwarenessDistance;
     Transform player;
 
     public bool AwareOfPlayer { get; private set; }
-
-    public Vector2 DirectionToPlayer { get; private set; }
 
     private void Awake()
     {

@@ -6,10 +6,9 @@ using UnityEngine.InputSystem;
 /// <summary>
 /// Fires from gun along the player's up at most once per timeBetweenShots while fire is held.
 /// </summary>
-public class PlayerShoot : MonoBehaviour
+public partial class PlayerShoot : MonoBehaviour
 {
     public GameObject bulletPrefab;
-    public float bulletSpeed;
 
     bool isFiring;
     public Transform gun;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Player movement, rotation, health and death. After death, input and physics updates stop.
 /// </summary>
-public class playerController : MonoBehaviour
+public partial class playerController : MonoBehaviour
 {
     public int health = 100;
 
@@ -14,8 +14,6 @@ public class playerController : MonoBehaviour
     Rigidbody2D _rigidbody;
     Vector2 movementInput;
 
-    public float speed;
-    public float rotationSpeed;
 
     Vector2 smoothMovementInput;
     Vector2 smoothMovementVelocity;

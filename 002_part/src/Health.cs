@@ -1,8 +1,7 @@
 using UnityEngine;
 
-public class Health : MonoBehaviour
+public partial class Health : MonoBehaviour
 {
-    public int healthValue = 1; // 增加的血量
     /// <summary>
     /// Measured in seconds.
     /// </summary>

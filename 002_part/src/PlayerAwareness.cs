@@ -1,10 +1,8 @@
 using UnityEngine;
 
-public class PlayerAwareness : MonoBehaviour
+public partial class PlayerAwareness : MonoBehaviour
 {
     public float playerAwarenessDistance = 5.0f;
-
-    public bool AwareOfPlayer { get; private set; }
 
     /// <summary>
     /// Stored as a 2D direction toward the player.
