@@ -43,6 +43,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new();
         internal bool destroyed, ready;
         internal override bool alive => !destroyed;
+        static readonly HashSet<string> logged = new();
 
         public GameObject(string name)
         {
@@ -61,15 +62,28 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>Calls the method of that name, private ones too, on every enabled component that has one.</summary>
+        /// <summary>
+        /// Calls the method of that name, private ones too, on every enabled component that has one.
+        /// What one of them throws is logged, and the others still run.
+        /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var component in components.ToList())
             {
                 var method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (method != null && (component is not Behaviour behaviour || behaviour.enabled))
+                if (method == null || component is Behaviour { enabled: false })
+                    continue;
+                try
+                {
                     method.Invoke(component, BindingFlags.DoNotWrapExceptions, null,
                         method.GetParameters().Length == 0 ? null : new[] { value }, null);
+                }
+                catch (Exception e)
+                {
+                    // Repeats are collapsed, as in the editor's console.
+                    string line = $"{e.GetType().Name} in {component.GetType().Name}.{methodName}: {e.Message}";
+                    if (logged.Add(line)) Console.Error.WriteLine(line);
+                }
             }
         }
     }
