@@ -9,6 +9,7 @@ public static class GameScene
     public static void Build()
     {
         var camera = new GameObject("Main Camera").AddComponent<Camera>();
+        camera.orthographic = true;
         camera.orthographicSize = 5;
         camera.pixelWidth = 1920;
         camera.pixelHeight = 1080;

@@ -118,7 +118,7 @@ namespace UnityEngine
     /// <summary>An orthographic camera, unrotated, looking at the view around its own position.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
+        public bool orthographic;
         public float orthographicSize = 5, nearClipPlane = 0.3f;
         public int pixelWidth, pixelHeight;
         public float aspect => (float)pixelWidth / pixelHeight;
