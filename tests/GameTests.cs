@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -32,7 +33,7 @@ public class GameTests
 
     void Send(string message, object value) => player.gameObject.SendMessage(message, new InputValue(value));
     static GameObject Place(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y), Quaternion.identity);
-    static int Count<T>() => Engine.objects.Count(o => o.activeSelf && o.GetComponent<T>() != null);
+    static List<GameObject> All<T>() => Engine.objects.Where(o => o.activeSelf && o.GetComponent<T>() != null).ToList();
     GameObject Drop<T>() => shoot.bulletPrefab.GetComponent<Bullet>().dropItems.Single(d => d.GetComponent<T>() != null);
 
     GameObject StillEnemy(float x, float y)
@@ -67,7 +68,7 @@ public class GameTests
         GameScene.Run(1);
         Send("OnFire", 0f);
 
-        var bullets = Engine.objects.Where(o => o.activeSelf && o.GetComponent<Bullet>() != null).ToList();
+        var bullets = All<Bullet>();
         Assert.InRange(bullets.Count, 2, 4);
         foreach (var bullet in bullets)
         {
@@ -77,7 +78,7 @@ public class GameTests
         for (int i = 1; i < bullets.Count; i++)
             Assert.True(bullets[i].transform.position.x - bullets[i - 1].transform.position.x >= shoot.timeBetweenShots * 2 - 0.001f);
         GameScene.Run(1);
-        Assert.Equal(bullets.Count, Count<Bullet>());
+        Assert.Equal(bullets.Count, All<Bullet>().Count);
     }
 
     [Fact]
@@ -85,13 +86,13 @@ public class GameTests
     {
         spawner.enabled = true;
         Engine.Step();
-        Vector3 screen = Camera.main.WorldToScreenPoint(Engine.objects.Single(o => o.activeSelf && o.GetComponent<EnemyMovement>() != null).transform.position);
+        Vector3 screen = Camera.main.WorldToScreenPoint(All<EnemyMovement>().Single().transform.position);
         Assert.True(screen.x < 0 || screen.x > Camera.main.pixelWidth || screen.y < 0 || screen.y > Camera.main.pixelHeight);
 
         GameScene.Run(spawner.spawnInterval - 0.1f);
-        Assert.Equal(1, Count<EnemyMovement>());
+        Assert.Equal(1, All<EnemyMovement>().Count);
         GameScene.Run(0.2f);
-        Assert.Equal(2, Count<EnemyMovement>());
+        Assert.Equal(2, All<EnemyMovement>().Count);
     }
 
     [Fact]
@@ -115,13 +116,13 @@ public class GameTests
         shoot.bulletPrefab.GetComponent<Bullet>().dropChance = 1;
         var enemy = StillEnemy(0, 3);
         Send("OnFire", 1f);
-        for (int i = 0; i < 50 && Count<Bullet>() == 0; i++)
+        for (int i = 0; i < 50 && All<Bullet>().Count == 0; i++)
             Engine.Step();
         Send("OnFire", 0f);
         GameScene.Run(0.3f);
 
         Assert.False(enemy);
-        Assert.Equal(0, Count<Bullet>());
+        Assert.Equal(0, All<Bullet>().Count);
         Assert.Equal(1, manager.playerScore);
         Assert.Equal("Score: 1", manager.scoreText.text);
         var drop = Engine.objects.Single(o => o.activeSelf && (o.GetComponent<Health>() != null || o.GetComponent<fasterGun>() != null || o.GetComponent<ExplosionLifetime>() != null));
@@ -270,7 +271,7 @@ public class GameTests
         spawner.spawnWeights = new[] { 0f, 1f };
         spawner.spawnInterval = 0.1f;
         GameScene.Run(1);
-        var enemies = Engine.objects.Where(o => o.activeSelf && o.GetComponent<EnemyMovement>() != null).ToList();
+        var enemies = All<EnemyMovement>();
         Assert.NotEmpty(enemies);
         Assert.All(enemies, enemy => Assert.Equal(spawner.enemyPrefabs[1].name, enemy.name));
     }
