@@ -262,6 +262,12 @@ public class GameTests
             manager.AddScore();
         GameScene.Run(0.1f);
         Assert.Equal(3f * 0.9f, spawner.spawnInterval, 0.0001f);
+
+        // Kills scored before one Update jump from 20 past 40.
+        for (int i = 0; i < 21; i++)
+            manager.AddScore();
+        GameScene.Run(0.1f);
+        Assert.Equal(3f * 0.9f * 0.9f, spawner.spawnInterval, 0.0001f);
     }
 
     [Fact]

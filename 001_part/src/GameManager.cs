@@ -26,8 +26,8 @@ public partial class GameManager : MonoBehaviour
     }
     private void Update()
     {
-        // Exact equality: with +1 scoring, each multiple of 20 is reached once and triggers once.
-        if (fasterEnemies == playerScore)
+        // At or past the threshold: several kills scored before one Update still trigger it once.
+        if (playerScore >= fasterEnemies)
         {
             fasterEnemies += 20;
             spawnEnemies.IncreaseSpawnRate();
