@@ -7,7 +7,7 @@ using UnityEngine;
 public partial class EnemyMovement : MonoBehaviour
 {
     public float rotaionSpeed;
-    Rigidbody2D _rigibody;
+    Rigidbody2D _rigidbody;
     PlayerAwareness _playerAwareness;
 
     private Vector2 _targetDirection;
@@ -20,7 +20,7 @@ public partial class EnemyMovement : MonoBehaviour
 
     private void Awake()
     {
-        _rigibody = GetComponent<Rigidbody2D>();
+        _rigidbody = GetComponent<Rigidbody2D>();
         _playerAwareness = GetComponent<PlayerAwareness>();
         _targetDirection = transform.up;
 
@@ -110,12 +110,12 @@ public partial class EnemyMovement : MonoBehaviour
         Quaternion targetRotation = Quaternion.LookRotation(transform.forward, _targetDirection);
 
         Quaternion rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, rotaionSpeed * Time.deltaTime);
-        _rigibody.SetRotation(rotation);
+        _rigidbody.SetRotation(rotation);
     }
 
 
     private void SetVelocity()
     {
-        _rigibody.velocity = transform.up * speed;
+        _rigidbody.velocity = transform.up * speed;
     }
 }

@@ -36,7 +36,7 @@ public partial class playerController : MonoBehaviour
         
 
         SetPlayerVelocity();
-        RotatInDirectionofInput();
+        RotateInDirectionOfInput();
         SetAnimation();
 
         // Clamp after pickups, which may raise health past 100.
@@ -96,7 +96,7 @@ public partial class playerController : MonoBehaviour
         _rigidbody.velocity = smoothMovementInput * speed;
     }
 
-    private void RotatInDirectionofInput()
+    private void RotateInDirectionOfInput()
     {
 
         // Skipped with no input so the player keeps its last facing instead of turning toward a
