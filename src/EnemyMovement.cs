@@ -31,7 +31,7 @@ public partial class EnemyMovement : MonoBehaviour
         // Order matters: the target is chosen and bounced off the screen edges before rotating,
         // and velocity follows the already rotated facing.
         UpdateTargetDirection();
-        rotateTowardsPlayer();
+        rotateTowardsTarget();
         SetVelocity();
     }
 
@@ -103,7 +103,7 @@ public partial class EnemyMovement : MonoBehaviour
             changeDirection = UnityEngine.Random.Range(1f, 5f);
         }
     }
-    private void rotateTowardsPlayer()
+    private void rotateTowardsTarget()
     {
         // Looking along forward with the target as up makes transform.up face the target, which
         // SetVelocity moves along.
